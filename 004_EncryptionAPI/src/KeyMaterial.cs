@@ -1,0 +1,111 @@
+using EncryptionAPI.Exceptions;
+using System;
+using System.Linq;
+using System.Text;
+using static ConstantLayer.Strgs;
+
+/// <summary>
+/// Holds the encryption key and mixes text with it.
+/// </summary>
+internal static class KeyMaterial
+{
+    #region [ Attribute ]
+
+    private static string csx = nameof(Key);
+    private static string key = nameof(key);
+
+    private static string excp = null;
+
+    private static string register = null;
+
+    private static int[] vecposa = null;
+
+    #endregion
+
+    #region [ Methods of Encrypt X Decrypt ]
+
+    /// <summary>
+    /// Translates an ascii value to its char.
+    /// </summary>
+    /// <param name="vl">Ascii value.</param>
+    /// <returns>Char as text.</returns>
+    private static string verCoordVlue(int vl)
+    {
+        var value = vl;
+        string st = null;
+
+        //Ascii to char
+        st = Convert.ToChar(value).ToString();
+
+        return st;
+    }
+
+    #endregion
+
+    #region [ Methods ]
+
+    internal static string KeyValue()
+    {
+        if (!(key == string.Empty))
+            return key;
+        else
+            throw new EncryptionException(Str101);
+    }
+
+    /// <param name="value">New key.</param>
+    internal static void KeyValue(string value)
+    {
+        key = value;
+    }
+
+    /// <param name="v">Value to be mixed.</param>
+    /// <returns>Mixed text.</returns>
+    internal static string Scramble(string v)
+    {
+        StringBuilder key = new StringBuilder();
+
+        int key_count = 0;
+
+        byte[] data = Encoding.UTF8.GetBytes(v);
+
+        foreach (var value in data)
+        {
+            int mixed = Convert.ToInt16(value) ^
+                    Convert.ToInt16(Tbverbyt[key_count]);
+
+            var resut = verCoordVlue(mixed);
+            key.Append(resut);
+
+            key_count++;
+            if (key_count > 15)
+                key_count = 0;
+        }
+
+        return key.ToString();
+    }
+
+    /// <param name="value">Value to be unmixed.</param>
+    /// <returns>Unmixed text.</returns>
+    internal static string Unscramble(string value)
+    {
+        int key_count = 0;
+        StringBuilder result = new StringBuilder();
+
+        byte[] chars = Encoding.UTF8.GetBytes(value);
+
+        foreach (var character in chars)
+        {
+            int code = Convert.ToInt16(character);
+
+            int mixed = code ^ Convert.ToInt16(Tbverbyt[key_count]);
+
+            result.Append(verCoordVlue(mixed));
+
+            key_count++;
+            if (key_count > 15)
+                key_count = 0;
+        }
+        return result.ToString();
+    }
+    #endregion
+}
