@@ -44,6 +44,14 @@ internal static class KeyMaterial
 
     #region [ Methods ]
 
+    /// <summary>
+    /// Sets the starting key, used until a caller sets its own.
+    /// </summary>
+    internal static void Initialize()
+    {
+        key = Key;
+    }
+
     internal static string KeyValue()
     {
         if (!(key == string.Empty))
@@ -91,7 +99,8 @@ internal static class KeyMaterial
         int key_count = 0;
         StringBuilder result = new StringBuilder();
 
-        byte[] chars = Encoding.UTF8.GetBytes(value);
+        // Scramble turned each byte into one char: each char gives its byte back.
+        byte[] chars = value.Select(c => (byte)c).ToArray();
 
         foreach (var character in chars)
         {
@@ -105,7 +114,7 @@ internal static class KeyMaterial
             if (key_count > 15)
                 key_count = 0;
         }
-        return result.ToString();
+        return Encoding.UTF8.GetString(result.ToString().Select(c => (byte)c).ToArray());
     }
     #endregion
 }
