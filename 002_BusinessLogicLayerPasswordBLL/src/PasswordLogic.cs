@@ -48,7 +48,7 @@ namespace BusinessLogicLayer.PasswordBLL
         private IPasswordAccess pwda;	// r├®f├®rence sur la couche DAL (singleton)
         private IEncryption e;          // r├®f├®rence sur la couche UTL (singleton)
 
-        private EncryptionMode mode = EncryptionMode.RIJNDAEL;
+        private EncryptionMode mode = EncryptionMode.AES;
         private string constKey = Strgs.Str5;
         private static GeneralParametersEntity generalParameters;	 // les param├¿tres g├®n├®raux
         private List<UserBlackListed> blackListInfo;                 // information blacklistage utilisateur courant (v2.0)
@@ -231,7 +231,7 @@ namespace BusinessLogicLayer.PasswordBLL
 
         void IPasswordLogic.CreateAccount(string username, string masterPassword)
         {
-            if (!string.IsNullOrEmpty(username) || !string.IsNullOrEmpty(masterPassword))
+            if (!string.IsNullOrEmpty(username) && !string.IsNullOrEmpty(masterPassword))
             {
                 PasswordsDataEntity newEntity = new PasswordsDataEntity
                 {
@@ -246,7 +246,7 @@ namespace BusinessLogicLayer.PasswordBLL
 
         bool IPasswordLogic.CheckAuthentication(string username, string masterPassword)
         {
-            if (!string.IsNullOrEmpty(username) || !string.IsNullOrEmpty(masterPassword))
+            if (!string.IsNullOrEmpty(username) && !string.IsNullOrEmpty(masterPassword))
             {
                 return this._CheckPassword(username, masterPassword);
             }
@@ -255,7 +255,7 @@ namespace BusinessLogicLayer.PasswordBLL
 
         void IPasswordLogic.UpdateAccount(string oldUsername, string oldMasterPassword, string newUsername, string newMasterPassword)
         {
-            if (!string.IsNullOrEmpty(oldUsername) || !string.IsNullOrEmpty(oldMasterPassword) || !string.IsNullOrEmpty(newUsername) || !string.IsNullOrEmpty(newMasterPassword))
+            if (!string.IsNullOrEmpty(oldUsername) && !string.IsNullOrEmpty(oldMasterPassword) && !string.IsNullOrEmpty(newUsername) && !string.IsNullOrEmpty(newMasterPassword))
             {
                 if (this._CheckPassword(oldUsername, oldMasterPassword))
                 {
@@ -490,7 +490,7 @@ namespace BusinessLogicLayer.PasswordBLL
             // on d├®crypte le mot de passe du compte FTP
             if ( !string.IsNullOrEmpty(generalParamEntity.FtpPasswordEncrypted) )
             {
-                generalParamEntity.FtpPasswordEncrypted = e.Decrypt(generalParamEntity.FtpPasswordEncrypted, EncryptionMode.RIJNDAEL);
+                generalParamEntity.FtpPasswordEncrypted = e.Decrypt(generalParamEntity.FtpPasswordEncrypted, EncryptionMode.AES);
             }
         }
 
@@ -501,7 +501,7 @@ namespace BusinessLogicLayer.PasswordBLL
             // on crypte le mot de passe du compte FTP
             if (!string.IsNullOrEmpty(generalParamEntity.FtpPasswordEncrypted))
             {
-                generalParamEntity.FtpPasswordEncrypted = e.Encrypt(generalParamEntity.FtpPasswordEncrypted, EncryptionMode.RIJNDAEL);
+                generalParamEntity.FtpPasswordEncrypted = e.Encrypt(generalParamEntity.FtpPasswordEncrypted, EncryptionMode.AES);
             }
         }
         private bool _CheckPassword(string decryptedUsername, string masterPassword)
@@ -516,6 +516,10 @@ namespace BusinessLogicLayer.PasswordBLL
                 // on v├®rifie si additionnal security ok
                 List<string> additionalSecurityCrypted = this._EncryptMasterPasswordForAdditionalSecurity(masterPassword);
                 List<string> additionalSecurityEncrypted = loadedEntity.AdditionalSecurity;
+                if (additionalSecurityEncrypted.Count != additionalSecurityCrypted.Count)
+                {
+                    return false; // longueur du mdp avec un autre nombre de chiffres
+                }
                 for (int i = 0; i < additionalSecurityEncrypted.Count; i++)
                 {
                     if (additionalSecurityEncrypted[i] != additionalSecurityCrypted[i])
