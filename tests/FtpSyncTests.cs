@@ -102,7 +102,9 @@ namespace Kipipass.Tests
             File.WriteAllBytes(RemoteFile, SaveLocal());
             byte[] third = SaveLocal();
 
-            Assert.Throws<ConflictRemotePasswordDataFileChangedException>(() => Logic.UploadFtpPasswordDataFile(false));
+            ConflictRemotePasswordDataFileChangedException conflict = Assert.Throws<ConflictRemotePasswordDataFileChangedException>(() => Logic.UploadFtpPasswordDataFile(false));
+            Assert.Equal(3, conflict.LocalVersion.VersionNumber);
+            Assert.Equal(2, conflict.RemoteVersion.VersionNumber);
             Logic.UploadFtpPasswordDataFile(true);
             Assert.Equal(third, File.ReadAllBytes(RemoteFile));
 

@@ -394,7 +394,7 @@ namespace BusinessLogicLayer.PasswordBLL
                         if (this._initialLocalDataVersion != null && this._initialLocalDataVersion.VersionNumber != distantVersion.VersionNumber)
                         {
                             File.Delete(this.pathToTempDownloadDataFile);
-                            throw new ConflictRemotePasswordDataFileChangedException("Le fichier de donnees distant a ete modifie entre-temps.");
+                            throw new ConflictRemotePasswordDataFileChangedException("Le fichier de donnees distant a ete modifie entre-temps.", localVersion, distantVersion);
                         }
                         VersionInconsistencyType inconsistency = this._CheckVersionInconsistencyType(distantVersion, localVersion);
                         if (inconsistency == VersionInconsistencyType.NO_INCONSISTENCY)

@@ -8,6 +8,8 @@ namespace BusinessEntities.TransverseEntities
     {
         PASSWORD_MODULE,
         WEBCAM_MODULE,
-        WEBCAM_USE_DEFAULT_SMTP
+        WEBCAM_USE_DEFAULT_SMTP,
+        // the whole application
+        All
     }
 }

@@ -5,7 +5,6 @@ using System.CodeDom.Compiler;
 using Home.Common;
 using Home.Properties;
 using BusinessLogicLayer.Common;
-using BusinessEntities.PasswordDataFileEntities;
 
 
 namespace Home.DialogBox

@@ -1026,7 +1026,7 @@ namespace Home.ViewModels
             if (blackListInfo != null)
             {
                 var bl = blackListInfo.Value;
-                if (bl.Key == BlackListType.Blocking)
+                if (bl.Key == BlackListType.BLOCKING)
                 {
                     _canGoToPasswordCase = false;
                 }
@@ -1699,12 +1699,12 @@ namespace Home.ViewModels
             // information icon.
             string caption = string.Empty;
             MessageBoxImage messageImg = MessageBoxImage.Information;
-            if (blackListInfo.Key == BlackListType.Blocking)
+            if (blackListInfo.Key == BlackListType.BLOCKING)
             {
                 caption = "Blocage";
                 messageImg = MessageBoxImage.Hand;
             }
-            else if (blackListInfo.Key == BlackListType.Warning)
+            else if (blackListInfo.Key == BlackListType.WARNING)
             {
                 caption = "Avertissement";
                 messageImg = MessageBoxImage.Warning;

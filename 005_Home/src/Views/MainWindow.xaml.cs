@@ -3,12 +3,9 @@ using System.Windows;
 using System.Diagnostics;
 using Home.Common;
 using Home.DialogBox;
-using Home.ThreadWorker;
 using Home.Views;
 using BusinessLogicLayer.Common;
 using BusinessLogicLayer.TransverseBLL;
-using BusinessLogicLayer.PasswordDataFileBLL;
-using BusinessEntities.PasswordDataFileEntities;
 using Home.Properties;
 
 
