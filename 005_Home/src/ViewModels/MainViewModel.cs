@@ -1076,10 +1076,11 @@ namespace Home.ViewModels
                 // Pending FTP data is checked before the password model is dropped, since
                 // afterwards there is nothing left to check.
                 CheckForSaveData();
-                // Both fields are cleared without property notifications, and the old model's
-                // event handlers stay attached.
+                // Both fields are cleared and the window told, so the module leaves the screen;
+                // the old model's event handlers stay attached.
                 _currentViewModel = null;
                 _currentView = null;
+                OnPropertyChanged("CurrentView");
                 LoggerService.Log(LogModule.Transverse, LogType.Info, "Go to Menu Reduced OK.");
             }
             catch (Exception ex)

@@ -44,6 +44,7 @@ namespace Home.ViewModels
         private bool _ftpDownloadDone;
 
         private string _username;
+        private string _typedMasterPassword;
         private string _errorMessage;
         private string _dataVersion;
         private bool _isAuthenticated;
@@ -103,7 +104,11 @@ namespace Home.ViewModels
         /// <summary>
         /// The text of the password box, handed over by the view.
         /// </summary>
-        public string MasterPassword { get; set; }
+        public string MasterPassword
+        {
+            get { return _typedMasterPassword; }
+            set { _typedMasterPassword = value; }
+        }
 
         /// <summary>
         /// The reason of a refused sign-in.
@@ -332,7 +337,7 @@ namespace Home.ViewModels
             {
                 if (_saveAccountAndDataCommand == null)
                 {
-                    _saveAccountAndDataCommand = new Command(() => saveAccountAndData(), () => _passwordLogic.IsPasswordsAccountExist());
+                    _saveAccountAndDataCommand = new Command(() => saveAccountAndData(), null);
                 }
                 return _saveAccountAndDataCommand;
             }
@@ -686,6 +691,7 @@ namespace Home.ViewModels
                         break;
                 }
                 IsFtpConnectionTesting = false;
+                CommandManager.InvalidateRequerySuggested();
                 worker.Dispose();
             };
             worker.RunWorkerAsync();

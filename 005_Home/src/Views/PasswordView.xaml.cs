@@ -33,6 +33,18 @@ namespace Home.Views
             this.expData.IsExpanded = false;
         }
 
+        /// <summary>
+        /// A PasswordBox cannot bind: its text is handed to the view model.
+        /// </summary>
+        private void txtEnterPassword_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            PasswordViewModel pwdViewModel = this.DataContext as PasswordViewModel;
+            if (pwdViewModel != null)
+            {
+                pwdViewModel.MasterPassword = this.txtEnterPassword.Password;
+            }
+        }
+
         private void expData_Expanded(object sender, RoutedEventArgs e)
         {
             this.expEncryptKey.IsExpanded = false;
