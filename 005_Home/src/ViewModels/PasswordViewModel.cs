@@ -514,7 +514,9 @@ namespace Home.ViewModels
             }
             catch (Exception ex)
             {
-                ExceptionHandler.HandleException(ex, "Impossible de créer ou de modifier le compte.");
+                // A refused or incomplete account gets the logic's message alone.
+                LoggerService.Log(LogModule.PASSWORDSLIST, LogType.Error, ex.Message);
+                ExceptionHandler.HandleException(null, ex.Message);
             }
         }
 

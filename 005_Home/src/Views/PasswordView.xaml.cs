@@ -34,6 +34,14 @@ namespace Home.Views
         }
 
         /// <summary>
+        /// A field edited in the list selects its entry, for the copy buttons and the website link.
+        /// </summary>
+        private void listViewItem_PreviewGotKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e)
+        {
+            ((ListViewItem)sender).IsSelected = true;
+        }
+
+        /// <summary>
         /// A PasswordBox cannot bind: its text is handed to the view model.
         /// </summary>
         private void txtEnterPassword_PasswordChanged(object sender, RoutedEventArgs e)
