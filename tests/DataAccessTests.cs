@@ -7,11 +7,11 @@ using DataAccessLayer.PasswordDAL;
 using DataAccessLayer.TransverseDAL;
 using Xunit;
 
-namespace Kipipass.Tests
+namespace PasswordManager.Tests
 {
     public class DataAccessTests : IDisposable
     {
-        private readonly string _folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "kipipass-dal-" + Guid.NewGuid())).FullName;
+        private readonly string _folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "password-manager-dal-" + Guid.NewGuid())).FullName;
         private readonly IPasswordAccess _passwordAccess = PasswordAccess.Instance;
         private readonly ITransverseAccess _transverseAccess = TransverseAccess.Instance;
 

@@ -3,7 +3,7 @@ using EncryptionAPI;
 using EncryptionAPI.Exceptions;
 using Xunit;
 
-namespace Kipipass.Tests
+namespace PasswordManager.Tests
 {
     public class EncryptionTests
     {

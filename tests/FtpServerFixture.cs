@@ -5,7 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 
-namespace Kipipass.Tests
+namespace PasswordManager.Tests
 {
     /// <summary>
     /// A real FTP server (Debian's python3-pyftpdlib) on loopback, on a free port, serving a folder
@@ -15,7 +15,7 @@ namespace Kipipass.Tests
     {
         public const string User = "kipi";
         public const string Password = "ftp secret";
-        public readonly string Root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "kipipass-ftp-" + Guid.NewGuid())).FullName;
+        public readonly string Root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "password-manager-ftp-" + Guid.NewGuid())).FullName;
         public readonly int Port = FreePort();
         private readonly Process _server;
 

@@ -4,7 +4,7 @@ using BusinessEntities.PasswordEntities;
 using BusinessLogicLayer.Common;
 using Xunit;
 
-namespace Kipipass.Tests
+namespace PasswordManager.Tests
 {
     public class FtpSyncTests : PasswordLogicFixture, IClassFixture<FtpServerFixture>
     {

@@ -6,7 +6,7 @@ using BusinessEntities.PasswordEntities;
 using BusinessLogicLayer.PasswordBLL;
 using Xunit;
 
-namespace Kipipass.Tests
+namespace PasswordManager.Tests
 {
     /// <summary>
     /// A PasswordLogic made as MainViewModel makes it, in an application-data folder of its own.
@@ -19,7 +19,7 @@ namespace Kipipass.Tests
 
         protected PasswordLogicFixture()
         {
-            string appDataFolderName = "kipipass-test-" + Guid.NewGuid();
+            string appDataFolderName = "password-manager-test-" + Guid.NewGuid();
             AppFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), appDataFolderName);
             DataFolder = Path.Combine(AppFolder, "Data");
             Logic = new PasswordLogic(appDataFolderName, "Data");

@@ -9,11 +9,11 @@ using ConstantLayer;
 using EncryptionAPI;
 using Xunit;
 
-namespace Kipipass.Tests
+namespace PasswordManager.Tests
 {
     public class TransverseLogicTests : IDisposable
     {
-        private readonly string _appDataFolderName = "kipipass-test-" + Guid.NewGuid();
+        private readonly string _appDataFolderName = "password-manager-test-" + Guid.NewGuid();
         private readonly ITransverseLogic _logic;
 
         public TransverseLogicTests()

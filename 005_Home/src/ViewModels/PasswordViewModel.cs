@@ -741,7 +741,7 @@ namespace Home.ViewModels
         {
             try
             {
-                SaveFileDialog dialog = new SaveFileDialog { Filter = "Kipipass (*.xml)|*.xml", FileName = "Kipipass.xml" };
+                SaveFileDialog dialog = new SaveFileDialog { Filter = Settings.Default.ApplicationName + " (*.xml)|*.xml", FileName = Settings.Default.ApplicationName + ".xml" };
                 if (dialog.ShowDialog() == true)
                 {
                     _passwordLogic.SaveAccountAndDataToXmlFile(dialog.FileName);
@@ -758,7 +758,7 @@ namespace Home.ViewModels
         {
             try
             {
-                OpenFileDialog dialog = new OpenFileDialog { Filter = "Kipipass (*.xml)|*.xml" };
+                OpenFileDialog dialog = new OpenFileDialog { Filter = Settings.Default.ApplicationName + " (*.xml)|*.xml" };
                 if (dialog.ShowDialog() == true)
                 {
                     _passwordLogic.RestoreAccountAndDataFromXmlFile(dialog.FileName);
