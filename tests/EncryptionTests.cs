@@ -1,4 +1,7 @@
 using System;
+using System.Reflection;
+using System.Runtime.Loader;
+using System.Threading.Tasks;
 using EncryptionAPI;
 using EncryptionAPI.Exceptions;
 using Xunit;
@@ -47,11 +50,14 @@ namespace PasswordManager.Tests
         }
 
         [Fact]
-        public void A_fresh_instance_holds_a_usable_key()
+        public void A_fresh_instance_refuses_to_encrypt_until_a_key_is_set()
         {
-            IEncryption e = Encryption.Instance;
-            Assert.False(string.IsNullOrEmpty(e.Key));
-            Assert.Equal("x", e.Decrypt(e.Encrypt("x")));
+            // Encryption.Instance lives once per load: a new load context gives a fresh one.
+            Assembly api = new AssemblyLoadContext("fresh", true).LoadFromAssemblyPath(typeof(Encryption).Assembly.Location);
+            object fresh = api.GetType("EncryptionAPI.Encryption").GetProperty("Instance").GetValue(null);
+            MethodInfo encrypt = api.GetType("EncryptionAPI.IEncryption").GetMethod("Encrypt", new[] { typeof(string) });
+            Exception refused = Assert.Throws<TargetInvocationException>(() => encrypt.Invoke(fresh, new object[] { "x" })).InnerException;
+            Assert.Equal("EncryptionAPI.Exceptions.EncryptionException", refused.GetType().FullName);
         }
 
         [Theory]
@@ -65,6 +71,16 @@ namespace PasswordManager.Tests
             IEncryption other = WithKey("second mot de passe");
             Assert.NotEqual(first, other.Encrypt("Café", mode));
             Assert.ThrowsAny<Exception>(() => other.Decrypt(first, mode));
+        }
+
+        [Fact]
+        public void Threads_encrypting_at_once_all_use_the_key_that_was_set()
+        {
+            IEncryption e = WithKey("clé partagée");
+            string expected = e.Encrypt("Café", EncryptionMode.AES);
+            string[] ciphers = new string[4000];
+            Parallel.For(0, ciphers.Length, new ParallelOptions { MaxDegreeOfParallelism = 4 }, i => ciphers[i] = e.Encrypt("Café", EncryptionMode.AES));
+            Assert.All(ciphers, cipher => Assert.Equal(expected, cipher));
         }
 
         [Theory]

@@ -45,7 +45,7 @@ internal static class KeyMaterial
     #region [ Methods ]
 
     /// <summary>
-    /// Sets the starting key, used until a caller sets its own.
+    /// Starts with no key (Strgs.Key is empty): KeyValue() refuses until a caller sets one.
     /// </summary>
     internal static void Initialize()
     {

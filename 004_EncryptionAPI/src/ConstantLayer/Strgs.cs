@@ -10,9 +10,9 @@ namespace ConstantLayer
         #region Keys
 
         /// <summary>
-        /// Starting key of KeyMaterial, until a caller sets its own.
+        /// Starting key of KeyMaterial: none, so KeyValue() refuses until a caller sets its own.
         /// </summary>
-        public const string Key = "qT4!vN8#rB2@";
+        public const string Key = "";
 
         /// <summary>
         /// Padding used by Encryption to build the 32 characters of the key.

@@ -196,15 +196,19 @@ namespace EncryptionAPI
         {
             string skey = string.Empty;
 
-            for (int i = 0; i < 2; i++)
+            // The key is swapped for a moment below: other threads wait, so none reads the swapped one.
+            lock (syncRoot)
             {
-                skey += string.Format("{0}{1}", Strgs.Str1, KeyMaterial.KeyValue().Substring(1, 1));
+                for (int i = 0; i < 2; i++)
+                {
+                    skey += string.Format("{0}{1}", Strgs.Str1, KeyMaterial.KeyValue().Substring(1, 1));
+                }
+                string aux = KeyMaterial.KeyValue();
+                KeyMaterial.KeyValue(skey);
+                skey = KeyMaterial.Scramble(aux);
+                KeyMaterial.KeyValue(aux);
+                skey += KeyMaterial.Scramble(KeyMaterial.KeyValue());
             }
-            string aux = KeyMaterial.KeyValue();
-            KeyMaterial.KeyValue(skey);
-            skey = KeyMaterial.Scramble(aux);
-            KeyMaterial.KeyValue(aux);
-            skey += KeyMaterial.Scramble(KeyMaterial.KeyValue());
             while (skey.Length < 32)
             {
                 skey += string.Format("{0}{1}", skey, Strgs.Str2);
