@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Text;
 using System.Threading;
@@ -225,13 +226,13 @@ namespace Home
             MessageListener.Instance.ReceiveMessage("[ACL] - Mise à jour des accès");
             checkUserBlackList(user.Id, user.Email);
 
-            // This gives BetaTestReportBugUri?id=<guid>&pseudo=<pseudo>&app=<ApplicationName>; the
+            // This gives BetaTestReportBugUri?id=<guid>&pseudo=<URL-encoded pseudo>&app=<ApplicationName>; the
             // survey link below has the same shape.
             StringBuilder reportBugUri = new StringBuilder(Home.Properties.Settings.Default.BetaTestReportBugUri);
             reportBugUri.Append("?id=");
             reportBugUri.Append(user.Id.ToString());
             reportBugUri.Append("&pseudo=");
-            reportBugUri.Append(user.Pseudo);
+            reportBugUri.Append(WebUtility.UrlEncode(user.Pseudo));
             reportBugUri.Append("&app=");
             reportBugUri.Append(Home.Properties.Settings.Default.ApplicationName);
 
@@ -239,7 +240,7 @@ namespace Home
             surveyUri.Append("?id=");
             surveyUri.Append(user.Id.ToString());
             surveyUri.Append("&pseudo=");
-            surveyUri.Append(user.Pseudo);
+            surveyUri.Append(WebUtility.UrlEncode(user.Pseudo));
             surveyUri.Append("&app=");
             surveyUri.Append(Home.Properties.Settings.Default.ApplicationName);
 
@@ -499,13 +500,15 @@ namespace Home
         }
 
         /// <summary>
-        /// Called by both the view model's close request and the window's Closed event. Shutdown
-        /// runs in finally, so the application exits even if saving fails.
+        /// Called by both the view model's close request and the window's Closed event; the first
+        /// call detaches the Closed event, so the save check runs once. Shutdown runs in finally,
+        /// so the application exits even if saving fails.
         /// </summary>
         private void closeApplication(object mainViewModel, EventArgs e)
         {
             try
             {
+                _mainWindow.Closed -= closeApplication;
                 LoggerService.Log(LogModule.Application, LogType.Info, "Application will be stopped : checking for save data.");
                 if (_mainViewModel != null)
                 {

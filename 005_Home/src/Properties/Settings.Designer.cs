@@ -472,7 +472,7 @@ namespace Home.Properties
         /// </summary>
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("http://w.productsite.example/includes/products")]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://w.productsite.example/includes/products")]
         public string ApplicationUpdateFolderPrimaryUri
         {
             get
@@ -649,7 +649,7 @@ namespace Home.Properties
         /// </summary>
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("http://www.authorsite.example/includes/products")]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://www.authorsite.example/includes/products")]
         public string ApplicationUpdateFolderSecondaryUri
         {
             get

@@ -37,11 +37,13 @@ namespace Home.Utils
                         appUpdateActualVersionNumTextFile = appConfigSettings.ApplicationUpdateActualVersionNumTextFile_Test;
                     }
                     WebRequest request = WebRequest.Create(appConfigSettings.ApplicationUpdateFolderPrimaryUri + "/" + appUpdateActualVersionNumTextFile);
-                    WebResponse response = request.GetResponse();
-                    StreamReader reader = new StreamReader(response.GetResponseStream());
-                    // Trim drops surrounding whitespace or a trailing newline from the text file,
-                    // so only the version text is returned.
-                    webActualVersionNumber = reader.ReadToEnd().Trim();
+                    using (WebResponse response = request.GetResponse())
+                    using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+                    {
+                        // Trim drops surrounding whitespace or a trailing newline from the text file,
+                        // so only the version text is returned.
+                        webActualVersionNumber = reader.ReadToEnd().Trim();
+                    }
                     appUpdateFolderUriIndex = 0;
                 }
                 catch (WebException)
@@ -60,9 +62,11 @@ namespace Home.Utils
                             appUpdateActualVersionNumTextFile = appConfigSettings.ApplicationUpdateActualVersionNumTextFile_Test;
                         }
                         WebRequest request = WebRequest.Create(appConfigSettings.ApplicationUpdateFolderSecondaryUri + "/" + appUpdateActualVersionNumTextFile);
-                        WebResponse response = request.GetResponse();
-                        StreamReader reader = new StreamReader(response.GetResponseStream());
-                        webActualVersionNumber = reader.ReadToEnd().Trim();
+                        using (WebResponse response = request.GetResponse())
+                        using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+                        {
+                            webActualVersionNumber = reader.ReadToEnd().Trim();
+                        }
                         appUpdateFolderUriIndex = 1;
                     }
                     catch (Exception ex)
@@ -96,17 +100,19 @@ namespace Home.Utils
                 logStartingAppQueryString.Append("&version=");
                 logStartingAppQueryString.Append((hasNewVersionAvailable ? appVersion.ToString() + " (obsolete)" : appVersion.ToString()));
                 logStartingAppQueryString.Append("&pseudo=");
-                logStartingAppQueryString.Append(userPseudo);
+                logStartingAppQueryString.Append(WebUtility.UrlEncode(userPseudo));
                 logStartingAppQueryString.Append("&email=");
-                logStartingAppQueryString.Append(userEmail);
+                logStartingAppQueryString.Append(WebUtility.UrlEncode(userEmail));
                 logStartingAppQueryString.Append("&defaultsmtp=null");
                 logStartingAppQueryString.Append("&software=KIPIPASS");
 
                 WebRequest request = WebRequest.Create(logStartingAppQueryString.ToString());
-                WebResponse response = request.GetResponse();
-                StreamReader reader = new StreamReader(response.GetResponseStream());
-                // The body is read only to complete the request, and its content is ignored.
-                reader.ReadToEnd();
+                using (WebResponse response = request.GetResponse())
+                using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+                {
+                    // The body is read only to complete the request, and its content is ignored.
+                    reader.ReadToEnd();
+                }
             }
             catch (Exception ex)
             {
@@ -150,10 +156,12 @@ namespace Home.Utils
             try
             {
                 WebRequest request = WebRequest.Create(getUserIpWebServiceUri);
-                WebResponse response = request.GetResponse();
-                StreamReader reader = new StreamReader(response.GetResponseStream());
-                // The raw body is returned untrimmed.
-                return reader.ReadToEnd();
+                using (WebResponse response = request.GetResponse())
+                using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+                {
+                    // The raw body is returned untrimmed.
+                    return reader.ReadToEnd();
+                }
             }
             catch (Exception ex)
             {

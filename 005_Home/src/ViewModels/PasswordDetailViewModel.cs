@@ -169,7 +169,7 @@ namespace Home.ViewModels {
                         ResourceDictionaryHelper.GetResourceString("pdvmDeleteEntryConfirmTitle"),
                         MessageBoxButton.YesNo, MessageBoxImage.Question);
                 // The veil is shown before the modal dialog opens and hidden once it returns.
-                // Whether the answer is Yes or No, it ends up hidden.
+                // Whether the answer is Yes or No, or an error is raised, it ends up hidden.
                 GrayVeilVisible();
                 mmbDel.ShowInTaskbar = true;
                 // Only an explicit Yes raises the event. No, or closing the dialog, only logs the
@@ -187,6 +187,7 @@ namespace Home.ViewModels {
                 GrayVeilHidden();
             }
             catch(Exception ex) {
+                GrayVeilHidden();
                 ExceptionHandler.HandleException(ex, "Impossible de demander la suppression d'une entrée de mot de passe.");
             }
         }
