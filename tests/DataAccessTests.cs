@@ -44,7 +44,7 @@ namespace PasswordManager.Tests
             Assert.Equal("Mail", Assert.Single(loaded.PasswordList).Title);
 
             GeneralParametersEntity parameters = new GeneralParametersEntity { FtpServerName = "ftp.local", FtpPort = 2121, FtpUseFtpPasswordDataFile = true };
-            _passwordAccess.SerializeCameraTransfertParametersEntity(parameters, PathOf("params.xml"));
+            _passwordAccess.SerializeGeneralParametersEntity(parameters, PathOf("params.xml"));
             GeneralParametersEntity loadedParameters = _passwordAccess.DeserializeGeneralParametersEntity(PathOf("params.xml"));
             Assert.Equal("ftp.local", loadedParameters.FtpServerName);
             Assert.Equal(2121, loadedParameters.FtpPort);

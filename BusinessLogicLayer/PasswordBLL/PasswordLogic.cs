@@ -472,7 +472,7 @@ namespace BusinessLogicLayer.PasswordBLL
             // on crypte le mot de passe du compte FTP AVANT l'enregistrement
             this._CryptGeneralParametersEntity(generalParamEntity);
             //
-            pwda.SerializeCameraTransfertParametersEntity(generalParamEntity, this.pathToGeneralParametersXmlFile);
+            pwda.SerializeGeneralParametersEntity(generalParamEntity, this.pathToGeneralParametersXmlFile);
             //
             this._SetGeneralParameters();
         }

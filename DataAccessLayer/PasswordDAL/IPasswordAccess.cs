@@ -16,7 +16,7 @@ namespace DataAccessLayer.PasswordDAL
         /// </summary>
         PasswordsDataEntity DeserializePasswordsDataEntity(string filename);
 
-        void SerializeCameraTransfertParametersEntity(GeneralParametersEntity paramEntity, string filename);
+        void SerializeGeneralParametersEntity(GeneralParametersEntity paramEntity, string filename);
 
         /// <summary>
         /// Returns null when the file is missing.

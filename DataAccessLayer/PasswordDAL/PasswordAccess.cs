@@ -89,11 +89,7 @@ namespace DataAccessLayer.PasswordDAL
             }
         }
 
-        /// <summary>
-        /// Writes a GeneralParametersEntity despite the method name; the matching reader is
-        /// DeserializeGeneralParametersEntity.
-        /// </summary>
-        void IPasswordAccess.SerializeCameraTransfertParametersEntity(GeneralParametersEntity paramEntity, string filename)
+        void IPasswordAccess.SerializeGeneralParametersEntity(GeneralParametersEntity paramEntity, string filename)
         {
             XmlSerializer writer = new XmlSerializer(typeof(GeneralParametersEntity));
             using (StreamWriter wfile = new StreamWriter(filename))
