@@ -107,7 +107,7 @@ namespace PasswordManager.Tests
         public void Log_writes_the_message_into_the_log_file()
         {
             string message = "Message de test " + Guid.NewGuid();
-            LoggerService.Log(LogModule.PASSWORDSLIST, LogType.ERROR, message);
+            LoggerService.Log(LogModule.PASSWORDSLIST, LogType.Error, message);
             Logger.GetLogger(typeof(LoggerServiceTests)).Info(message + " par type");
 
             string text = string.Concat(Directory.GetFiles(Logger.LogFolder).Select(File.ReadAllText));

@@ -182,9 +182,9 @@ namespace BusinessLogicLayer.PasswordBLL
                 }
                 // si fichier distant de donn├®es non r├®f├®renc├® dans le FTPSettings.xml
                 if (!string.IsNullOrEmpty(generalParamEntity.FtpDataFilename) && !conn.FileExists(generalParamEntity.FtpDataFilename) )
-                    return ConnectionState.CONNECTION_OK_BUT_FILE_NOEXISTS;
+                    return ConnectionState.NO_EXIST_REMOTE_PASSWORD_DATAFILE;
                 //
-                return ConnectionState.CONNECTION_OK;
+                return ConnectionState.CONNECTED;
             }
             catch (Exception)
             {

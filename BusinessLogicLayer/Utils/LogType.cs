@@ -1,15 +1,13 @@
 namespace BusinessLogicLayer.Utils
 {
     /// <summary>
-    /// Niveau d'un message du journal. INFO et ERROR sont Info et Error sous l'autre écriture.
+    /// Niveau d'un message du journal.
     /// </summary>
     public enum LogType
     {
         Info,
-        INFO = Info,
         Warning,
         Error,
-        ERROR = Error,
         Fatal
     }
 }

@@ -25,11 +25,11 @@ namespace Home.Converters
                 case ConnectionState.NO_INITIALIZED:
                     return new SolidColorBrush(Colors.Gray);
 
-                case ConnectionState.CONNECT_SUCCESS:
+                case ConnectionState.CONNECTED:
                     return new SolidColorBrush(Colors.LimeGreen);
 
                 case ConnectionState.SERVER_UNAVAILABLE:
-                case ConnectionState.SERVER_CONNECT_FAIL:
+                case ConnectionState.CONNECTION_FAILED:
                     return new SolidColorBrush(Colors.Red);
 
                 case ConnectionState.AUTHENTICATE_FAIL:

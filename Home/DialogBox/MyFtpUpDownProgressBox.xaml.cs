@@ -104,7 +104,7 @@ namespace Home.DialogBox
                     ignoreVersionInconsistenciesVersionConflict = (bool)e.Argument;
                 }
 
-                ConnectionState result = ConnectionState.INIT;
+                ConnectionState result = ConnectionState.NO_INITIALIZED;
                 switch (_direction)
                 {
                     case Direction.DOWNLOAD_PASSWORD_DATA:

@@ -193,7 +193,7 @@ namespace Home.ViewModels
                     this.ContentCommand = ResourceDictionaryHelper.GetResourceString("apuvmCommandInstall");
                     this.CommandEnabled = true;
 
-                    LoggerService.Log(LogModule.AUTO_UPDATE, LogType.INFO, "Download new version done.");
+                    LoggerService.Log(LogModule.AUTO_UPDATE, LogType.Info, "Download new version done.");
                 }
                 else
                 {
@@ -212,7 +212,7 @@ namespace Home.ViewModels
                     this.ContentCommand = ResourceDictionaryHelper.GetResourceString("apuvmCommandClode");
                     this.CommandEnabled = true;
 
-                    LoggerService.Log(LogModule.AUTO_UPDATE, LogType.ERROR, string.Format("Error to download new version : {0}", ex.Message));
+                    LoggerService.Log(LogModule.AUTO_UPDATE, LogType.Error, string.Format("Error to download new version : {0}", ex.Message));
                 }
                 catch (Exception)
                 { }
@@ -237,7 +237,7 @@ namespace Home.ViewModels
             }
             catch (Exception ex)
             {
-                LoggerService.Log(LogModule.AUTO_UPDATE, LogType.ERROR, string.Format("Error to launch process of new version installer (setup filepath : [{0}]) : {1}", _installerLocalPath, ex.Message));
+                LoggerService.Log(LogModule.AUTO_UPDATE, LogType.Error, string.Format("Error to launch process of new version installer (setup filepath : [{0}]) : {1}", _installerLocalPath, ex.Message));
             }
         }
 

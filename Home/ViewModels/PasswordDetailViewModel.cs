@@ -162,7 +162,7 @@ namespace Home.ViewModels {
         /// </summary>
         private void deletePasswordEntry() {
             try {
-                LoggerService.Log(LogModule.PASSWORDSLIST, LogType.INFO, "Delete password entry asked.");
+                LoggerService.Log(LogModule.PASSWORDSLIST, LogType.Info, "Delete password entry asked.");
 
                 MyMessageBox mmbDel = new MyMessageBox(
                         string.Format(ResourceDictionaryHelper.GetResourceString("pdvmDeleteEntryConfirmMsg"), _myPasswordEntity.Title),
@@ -175,14 +175,14 @@ namespace Home.ViewModels {
                 // Only an explicit Yes raises the event. No, or closing the dialog, only logs the
                 // refusal.
                 if(mmbDel.ShowDialog() == MessageBoxResult.Yes) {
-                    LoggerService.Log(LogModule.PASSWORDSLIST, LogType.INFO, "Delete password entry confirmed.");
+                    LoggerService.Log(LogModule.PASSWORDSLIST, LogType.Info, "Delete password entry confirmed.");
                     // With no subscribers, a confirmed delete has no effect beyond the log line.
                     if(onDeletePassordEntryAsk != null) {
                         onDeletePassordEntryAsk(this, new DeletePasswordAskedEventArgs(_myPasswordEntity));
                     }
                 }
                 else {
-                    LoggerService.Log(LogModule.PASSWORDSLIST, LogType.INFO, "Delete password entry refused.");
+                    LoggerService.Log(LogModule.PASSWORDSLIST, LogType.Info, "Delete password entry refused.");
                 }
                 GrayVeilHidden();
             }
