@@ -71,7 +71,7 @@ namespace EncryptionAPI
                 if (!string.IsNullOrEmpty(value))
                 {
                     var aux = KeyMaterial.Scramble(value);
-                    return AesCipher.Encrypt(aux, geta(), geta(geta()));
+                    return AesCipher.Encrypt(aux, buildKey(), buildIV(buildKey()));
                 }
                 else return string.Empty;
             }
@@ -105,11 +105,11 @@ namespace EncryptionAPI
                         default:
                             {
                                 aux = KeyMaterial.Scramble(value);
-                                return AesCipher.Encrypt(aux, geta(), geta(geta()));
+                                return AesCipher.Encrypt(aux, buildKey(), buildIV(buildKey()));
                             }
                         case EncryptionMode.AES:
                             {
-                                return AesCipher.Encrypt(value, geta(), geta(geta()));
+                                return AesCipher.Encrypt(value, buildKey(), buildIV(buildKey()));
                             }
                     }
                 }
@@ -133,7 +133,7 @@ namespace EncryptionAPI
             {
                 if (!string.IsNullOrEmpty(value))
                 {
-                    var aux = AesCipher.Decrypt(value, geta(), geta(geta()));
+                    var aux = AesCipher.Decrypt(value, buildKey(), buildIV(buildKey()));
                     return KeyMaterial.Unscramble(aux);
                 }
                 else return string.Empty;
@@ -167,12 +167,12 @@ namespace EncryptionAPI
                         case EncryptionMode.MIXED:
                         default:
                             {
-                                aux = AesCipher.Decrypt(value, geta(), geta(geta()));
+                                aux = AesCipher.Decrypt(value, buildKey(), buildIV(buildKey()));
                                 return KeyMaterial.Unscramble(aux);
                             }
                         case EncryptionMode.AES:
                             {
-                                return AesCipher.Decrypt(value, geta(), geta(geta()));
+                                return AesCipher.Decrypt(value, buildKey(), buildIV(buildKey()));
                             }
                     }
                 }
@@ -192,7 +192,7 @@ namespace EncryptionAPI
         /// Recover bytes from the arrays (Key + IV)
         /// </summary>
         /// <returns>Text of 32 chars.</returns>
-        private static string geta()
+        private static string buildKey()
         {
             string skey = string.Empty;
 
@@ -220,13 +220,11 @@ namespace EncryptionAPI
         /// <summary>
         /// Recover bytes from the arrays (IV)
         /// </summary>
-        /// <param name="value">Base to recover.</param>
+        /// <param name="key">Key that buildKey gave.</param>
         /// <returns>Text of 16 chars.</returns>
-        private static string geta(string value)
+        private static string buildIV(string key)
         {
-            string str = string.Empty;
-            str = value.Substring(4, 16);
-            return str;
+            return key.Substring(4, 16);
         }
         #endregion
     }

@@ -11,14 +11,7 @@ internal static class KeyMaterial
 {
     #region [ Attribute ]
 
-    private static string csx = nameof(Key);
     private static string key = nameof(key);
-
-    private static string excp = null;
-
-    private static string register = null;
-
-    private static int[] vecposa = null;
 
     #endregion
 
@@ -27,17 +20,11 @@ internal static class KeyMaterial
     /// <summary>
     /// Translates an ascii value to its char.
     /// </summary>
-    /// <param name="vl">Ascii value.</param>
+    /// <param name="code">Ascii value.</param>
     /// <returns>Char as text.</returns>
-    private static string verCoordVlue(int vl)
+    private static string asciiToChar(int code)
     {
-        var value = vl;
-        string st = null;
-
-        //Ascii to char
-        st = Convert.ToChar(value).ToString();
-
-        return st;
+        return Convert.ToChar(code).ToString();
     }
 
     #endregion
@@ -70,7 +57,7 @@ internal static class KeyMaterial
     /// <returns>Mixed text.</returns>
     internal static string Scramble(string v)
     {
-        StringBuilder key = new StringBuilder();
+        StringBuilder result = new StringBuilder();
 
         int key_count = 0;
 
@@ -78,18 +65,16 @@ internal static class KeyMaterial
 
         foreach (var value in data)
         {
-            int mixed = Convert.ToInt16(value) ^
-                    Convert.ToInt16(Tbverbyt[key_count]);
+            int mixed = value ^ Tbverbyt[key_count];
 
-            var resut = verCoordVlue(mixed);
-            key.Append(resut);
+            result.Append(asciiToChar(mixed));
 
             key_count++;
             if (key_count > 15)
                 key_count = 0;
         }
 
-        return key.ToString();
+        return result.ToString();
     }
 
     /// <param name="value">Value to be unmixed.</param>
@@ -104,11 +89,9 @@ internal static class KeyMaterial
 
         foreach (var character in chars)
         {
-            int code = Convert.ToInt16(character);
+            int mixed = character ^ Tbverbyt[key_count];
 
-            int mixed = code ^ Convert.ToInt16(Tbverbyt[key_count]);
-
-            result.Append(verCoordVlue(mixed));
+            result.Append(asciiToChar(mixed));
 
             key_count++;
             if (key_count > 15)
