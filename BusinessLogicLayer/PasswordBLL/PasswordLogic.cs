@@ -1,4 +1,4 @@
-#region D├®finition des espaces de nommage
+#region Définition des espaces de nommage
 
 //-------------------------------------------------
 using ConstantLayer;
@@ -43,26 +43,26 @@ namespace BusinessLogicLayer.PasswordBLL
     #region Class PasswordLogic
     public sealed class PasswordLogic : IPasswordLogic
     {
-        #region Attributs priv├®s
+        #region Attributs privés
 
-        private IPasswordAccess pwda;	// r├®f├®rence sur la couche DAL (singleton)
-        private IEncryption e;          // r├®f├®rence sur la couche UTL (singleton)
+        private IPasswordAccess pwda;	// référence sur la couche DAL (singleton)
+        private IEncryption e;          // référence sur la couche UTL (singleton)
 
         private EncryptionMode mode = EncryptionMode.AES;
         private string constKey = Strgs.Str5;
-        private static GeneralParametersEntity generalParameters;	 // les param├¿tres g├®n├®raux
+        private static GeneralParametersEntity generalParameters;	 // les paramètres généraux
         private List<UserBlackListed> blackListInfo;                 // information blacklistage utilisateur courant (v2.0)
 
-        private string appFolder;								// le dossier o├╣ sont stock├®es les donn├®es de l'application
-        private string dataFolder;								// le sous-dossier o├╣ est situ├® le fichier des mots de passe
-        private string pathToDataFile;							// le chemin ou est stock├® le fichier des mots de passe de l'appli.
-        private string pathToGeneralParametersXmlFile;			// le chemin du fichier XML des param├¿tres g├®n├®raux de l'appli.
+        private string appFolder;								// le dossier où sont stockées les données de l'application
+        private string dataFolder;								// le sous-dossier où est situé le fichier des mots de passe
+        private string pathToDataFile;							// le chemin ou est stocké le fichier des mots de passe de l'appli.
+        private string pathToGeneralParametersXmlFile;			// le chemin du fichier XML des paramètres généraux de l'appli.
         private string pathToLocalBackupDataFile;				// le chemin du fichier de sauvegarde de la DB locale.
-        private string pathToTempDownloadDataFile;			// le chemin du fichier ou est temporairement stock├® le t├®l├®chargement distant.
-        private DataVersionEntity _initialLocalDataVersion; // la version initiale des donn├®es de l'application stock├®es localement
-        #endregion // FIN ZONE Attributs priv├®s.
+        private string pathToTempDownloadDataFile;			// le chemin du fichier ou est temporairement stocké le téléchargement distant.
+        private DataVersionEntity _initialLocalDataVersion; // la version initiale des données de l'application stockées localement
+        #endregion // FIN ZONE Attributs privés.
 
-        #region Propri├®t├®s publiques
+        #region Propriétés publiques
 
         EncryptionMode IPasswordLogic.EncryptionModeChosen
         {
@@ -70,7 +70,7 @@ namespace BusinessLogicLayer.PasswordBLL
             set { this.mode = value; }
         }
 
-        System.Collections.Generic.List<BusinessEntities.TransverseEntities.UserBlackListed> IPasswordLogic.BlackListInfoOfCurrentUser
+        List<UserBlackListed> IPasswordLogic.BlackListInfoOfCurrentUser
         {
             set { this.blackListInfo = value; }
         }
@@ -79,12 +79,12 @@ namespace BusinessLogicLayer.PasswordBLL
         {
             get { return this._initialLocalDataVersion; }
         }
-        #endregion // FIN ZONE Propri├®t├®s publiques.
+        #endregion // FIN ZONE Propriétés publiques.
 
         #region Constructeur
         #endregion // FIN ZONE Constructeur.
 
-        #region M├®thodes publiques
+        #region Méthodes publiques
         /// <summary>
         /// constructeur
         /// </summary>
@@ -113,9 +113,9 @@ namespace BusinessLogicLayer.PasswordBLL
             this._SetGeneralParameters();
         }
 
-        #region Les m├®thodes publiques de la couche BLL PasswordLogic (interface:IPasswordLogic)
+        #region Les méthodes publiques de la couche BLL PasswordLogic (interface:IPasswordLogic)
 
-        #region Methods for page ParametersPage.xaml.cs (D├®but)
+        #region Methods for page ParametersPage.xaml.cs (Début)
 
         GeneralParametersEntity IPasswordLogic.GetGeneralParameters()
         {
@@ -139,8 +139,8 @@ namespace BusinessLogicLayer.PasswordBLL
         
         void IPasswordLogic.ResetApplication()
         {
-            // on r├®initailise la partie "Compte et donn├®es de l'utilisateur"
-            // fait ici, mais on pourrait aussi ├®crire une m├®thode ResetApplication() dans la DAL.
+            // on réinitailise la partie "Compte et données de l'utilisateur"
+            // fait ici, mais on pourrait aussi écrire une méthode ResetApplication() dans la DAL.
             if (File.Exists(this.pathToDataFile))
             {
                 File.Delete(this.pathToDataFile);
@@ -154,7 +154,7 @@ namespace BusinessLogicLayer.PasswordBLL
                 File.Delete(this.pathToTempDownloadDataFile);
             }
 
-            // on r├®initialise la partie "Sauvegarde distante (FTP)"
+            // on réinitialise la partie "Sauvegarde distante (FTP)"
             GeneralParametersEntity generalParamEntity = this._GetGeneralParameters();
             if (generalParamEntity != null)
             {
@@ -175,12 +175,12 @@ namespace BusinessLogicLayer.PasswordBLL
                     generalParamEntity.FtpServerName.Trim(),
                     generalParamEntity.FtpPort);
                 conn.Connect();
-                // si r├®pertoire existe, on l'utilise
+                // si répertoire existe, on l'utilise
                 if (generalParamEntity.FtpDirectory != null)
                 {
                     conn.SetWorkingDirectory(generalParamEntity.FtpDirectory.Trim());
                 }
-                // si fichier distant de donn├®es non r├®f├®renc├® dans le FTPSettings.xml
+                // si fichier distant de données non référencé dans le FTPSettings.xml
                 if (!string.IsNullOrEmpty(generalParamEntity.FtpDataFilename) && !conn.FileExists(generalParamEntity.FtpDataFilename) )
                     return ConnectionState.NO_EXIST_REMOTE_PASSWORD_DATAFILE;
                 //
@@ -451,10 +451,10 @@ namespace BusinessLogicLayer.PasswordBLL
             }
         }
         #endregion // Sauvegarde distante (FTP)
-        #endregion // FIN ZONE Les m├®thodes publiques de la couche BLL
-        #endregion // FIN ZONE M├®thodes publiques.
+        #endregion // FIN ZONE Les méthodes publiques de la couche BLL
+        #endregion // FIN ZONE Méthodes publiques.
 
-        #region M├®thodes priv├®es
+        #region Méthodes privées
 
         private GeneralParametersEntity _GetGeneralParameters()
         {
@@ -462,7 +462,7 @@ namespace BusinessLogicLayer.PasswordBLL
             if ( generalParamEntity == null ) {
                 generalParamEntity = new GeneralParametersEntity();
             }
-            // on d├®crypte le mot de passe du compte FTP
+            // on décrypte le mot de passe du compte FTP
             this._DecryptGeneralParametersEntity(generalParamEntity);
             return generalParamEntity;
         }
@@ -485,9 +485,9 @@ namespace BusinessLogicLayer.PasswordBLL
 
         private void _DecryptGeneralParametersEntity(GeneralParametersEntity generalParamEntity)
         {
-            // on initialise la cl├® de cryptage avec la constante
+            // on initialise la clé de cryptage avec la constante
             e.Key = constKey;
-            // on d├®crypte le mot de passe du compte FTP
+            // on décrypte le mot de passe du compte FTP
             if ( !string.IsNullOrEmpty(generalParamEntity.FtpPasswordEncrypted) )
             {
                 generalParamEntity.FtpPasswordEncrypted = e.Decrypt(generalParamEntity.FtpPasswordEncrypted, EncryptionMode.AES);
@@ -496,7 +496,7 @@ namespace BusinessLogicLayer.PasswordBLL
 
         private void _CryptGeneralParametersEntity(GeneralParametersEntity generalParamEntity)
         {
-            // on initialise la cl├® de cryptage avec la constante
+            // on initialise la clé de cryptage avec la constante
             e.Key = constKey;
             // on crypte le mot de passe du compte FTP
             if (!string.IsNullOrEmpty(generalParamEntity.FtpPasswordEncrypted))
@@ -506,14 +506,14 @@ namespace BusinessLogicLayer.PasswordBLL
         }
         private bool _CheckPassword(string decryptedUsername, string masterPassword)
         {
-            // on v├®rifie que le mot de passe est conforme ├á celui de la base de donn├®es
+            // on vérifie que le mot de passe est conforme à celui de la base de données
             e.Key = masterPassword;
             string usernameWithCryptedPassword = e.Encrypt(decryptedUsername, this.mode);
             PasswordsDataEntity loadedEntity = this.pwda.DeserializePasswordsDataEntity(this.pathToDataFile);
             string passwordRead = loadedEntity.UserNameEncrypted;
             if (passwordRead == usernameWithCryptedPassword)
             {
-                // on v├®rifie si additionnal security ok
+                // on vérifie si additionnal security ok
                 List<string> additionalSecurityCrypted = this._EncryptMasterPasswordForAdditionalSecurity(masterPassword);
                 List<string> additionalSecurityEncrypted = loadedEntity.AdditionalSecurity;
                 if (additionalSecurityEncrypted.Count != additionalSecurityCrypted.Count)
@@ -559,7 +559,7 @@ namespace BusinessLogicLayer.PasswordBLL
                 pswd.Description = e.Decrypt(pswd.Description, mode);
             }
 
-            //tri des PasswordEntity par ordre alphab├®tique :
+            //tri des PasswordEntity par ordre alphabétique :
             if (loadedEntity.PasswordList.Count > 1)
                 loadedEntity.PasswordList =
                     loadedEntity.PasswordList.OrderBy(element => element.Title).ToList();
@@ -575,11 +575,11 @@ namespace BusinessLogicLayer.PasswordBLL
                 PasswordList = new List<PasswordEntity>()
             };
 
-            //on fait la copie des donn├®es du "parameter entity" vers l'entit├® ├á sauvegarder
+            //on fait la copie des données du "parameter entity" vers l'entité à sauvegarder
             toSaveEntity.UserNameEncrypted = e.Encrypt(datas.UserNameEncrypted, mode);
             toSaveEntity.AdditionalSecurity = this._EncryptMasterPasswordForAdditionalSecurity(masterPassword);
 
-            //on cryptage tous les champs contenant des donn├®es
+            //on cryptage tous les champs contenant des données
             foreach (PasswordEntity pswd in datas.PasswordList)
             {
                 PasswordEntity pswdToAdd = new PasswordEntity
@@ -594,7 +594,7 @@ namespace BusinessLogicLayer.PasswordBLL
                 toSaveEntity.PasswordList.Add(pswdToAdd);
             }
 
-            // incr├®mentation du num├®ro de version
+            // incrémentation du numéro de version
             if (datas.Version == null)
             {
                 datas.Version = new DataVersionEntity { VersionNumber = 0, VersionDateTime = DateTime.MinValue };
@@ -608,9 +608,9 @@ namespace BusinessLogicLayer.PasswordBLL
         }
 
         /// <summary>
-        /// encryption des digits de la longueur du mot de passe ma├«tre
+        /// encryption des digits de la longueur du mot de passe maître
         /// </summary>
-        /// <param name="masterPassword">mot de passe ma├«tre</param>
+        /// <param name="masterPassword">mot de passe maître</param>
         private List<string> _EncryptMasterPasswordForAdditionalSecurity(string masterPassword)
         {
             List<string> additionnalSecurity = new List<string>();
@@ -640,7 +640,7 @@ namespace BusinessLogicLayer.PasswordBLL
             return loadedEntity.Version;
         }
         /// <summary>
-        /// Comparaison de 2 versions de donn├®es, d├®termine si elles sont incoh├®rentes
+        /// Comparaison de 2 versions de données, détermine si elles sont incohérentes
         /// </summary>
         /// <param name="distantEntity"></param>
         /// <param name="localEntity"></param>
@@ -664,7 +664,7 @@ namespace BusinessLogicLayer.PasswordBLL
                 return VersionInconsistencyType.NO_INCONSISTENCY;
             }
         }
-        #endregion // FIN ZONE M├®thodes priv├®es.
+        #endregion // FIN ZONE Méthodes privées.
 
     }
     #endregion // FIN ZONE classe PasswordLogic
