@@ -19,17 +19,17 @@ namespace Home.Utils
         /// </summary>
         public static KeyValuePair<BlackListType, string>? GetBlackListInfoOfCurrentUserByFunctionality(BlackListFunctionality fonctionality)
         {
-            KeyValuePair<BlackListType, string>? KVP = null;
+            KeyValuePair<BlackListType, string>? blackListInfo = null;
             if (BlackListInfoOfCurrentUser != null)
             {
                 var blackListItem = BlackListInfoOfCurrentUser.Where(bl => bl.Fonctionality == fonctionality).FirstOrDefault();
                 if (blackListItem != null)
                 {
-                    KVP = new KeyValuePair<BlackListType, string>(blackListItem.Type, blackListItem.Message);
+                    blackListInfo = new KeyValuePair<BlackListType, string>(blackListItem.Type, blackListItem.Message);
                 }
 
             }
-            return KVP;
+            return blackListInfo;
         }
 
     }

@@ -130,7 +130,6 @@ namespace Home.Utils
         {
             try
             {
-                List<UserBlackListed> usersBlackListed;
                 WebRequest request = WebRequest.Create(getUsersBlackListedFileUri);
                 WebResponse response = request.GetResponse();
 
@@ -139,8 +138,7 @@ namespace Home.Utils
                 {
                     // "as" yields null instead of throwing if the deserialized object is not a
                     // list.
-                    usersBlackListed = serializer.Deserialize(sr) as List<UserBlackListed>;
-                    return usersBlackListed;
+                    return serializer.Deserialize(sr) as List<UserBlackListed>;
                 }
 
             }

@@ -1177,10 +1177,10 @@ namespace Home.ViewModels
                     // CurrentView must be assigned after CurrentViewModel, because its setter
                     // copies _currentViewModel into the view's DataContext.
                     CurrentView = new PasswordView();
-                    IPasswordLogic _passwordLogic = new PasswordLogic(Settings.Default.AppDataFolderName, Settings.Default.DataFolderName);
+                    IPasswordLogic passwordLogic = new PasswordLogic(Settings.Default.AppDataFolderName, Settings.Default.DataFolderName);
                     // When no password account exists yet, the reset-account command runs straight
                     // away so the user starts by creating one.
-                    if (!_passwordLogic.IsPasswordsAccountExist())
+                    if (!passwordLogic.IsPasswordsAccountExist())
                     {
                         // This cast relies on the DataContext set by CurrentView above being the
                         // PasswordViewModel built in DoWork.

@@ -25,7 +25,7 @@ namespace Home.Views
         /// <summary>
         /// Builds both version strings once; the Loaded handler only displays them.
         /// </summary>
-        public MainWindow(string appName, Home.Common.AppVersionType appVersionType, Version appVersionNum, string copyrightText)
+        public MainWindow(string appName, AppVersionType appVersionType, Version appVersionNum, string copyrightText)
         {
             this.InitializeComponent();
 
@@ -36,19 +36,19 @@ namespace Home.Views
             // title then ends with an empty version.
             switch (appVersionType)
             {
-                case Home.Common.AppVersionType.ALPHA:
+                case AppVersionType.ALPHA:
                     this._assemblyVersion      = string.Format("{0} alpha", appVersionNum.ToString());
                     this._assemblyVersionShort = string.Format("{0} alpha", (appVersionNum.Major.ToString() + "." + appVersionNum.Minor.ToString() + "." + appVersionNum.Build.ToString()));
                     break;
-                case Home.Common.AppVersionType.BETA:
+                case AppVersionType.BETA:
                     this._assemblyVersion      = string.Format("{0} bêta", appVersionNum.ToString());
                     this._assemblyVersionShort = string.Format("{0} bêta", (appVersionNum.Major.ToString() + "." + appVersionNum.Minor.ToString() + "." + appVersionNum.Build.ToString()));
                     break;
-                case Home.Common.AppVersionType.RC:
+                case AppVersionType.RC:
                     this._assemblyVersion      = string.Format("{0} RC", appVersionNum.ToString());
                     this._assemblyVersionShort = string.Format("{0} RC", (appVersionNum.Major.ToString() + "." + appVersionNum.Minor.ToString() + "." + appVersionNum.Build.ToString()));
                     break;
-                case Home.Common.AppVersionType.FINAL:
+                case AppVersionType.FINAL:
                     this._assemblyVersion      = appVersionNum.ToString();
                     // Build must be defined: a Version made from major.minor alone has Build -1,
                     // giving "1.2.-1".
