@@ -64,7 +64,7 @@ namespace Home.DialogBox
         /// Hides Window.ShowDialog so callers get the chosen version instead of a bool?; calling
         /// through a Window reference bypasses this and loses the choice.
         /// </summary>
-        public MyInconsistencyResolveBox.InconsistencyResolveResult ShowDialog()
+        public new MyInconsistencyResolveBox.InconsistencyResolveResult ShowDialog()
         {
             base.ShowDialog();
             return returnResult;
